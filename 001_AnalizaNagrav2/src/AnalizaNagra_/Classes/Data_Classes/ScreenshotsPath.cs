@@ -1,0 +1,8 @@
+namespace AnalizaNagrań.Classes.Data_Classes
+{
+    public class ScreenshotsPath
+    {
+        public string Path { get; set; }
+    }
+
+}

@@ -1,0 +1,7 @@
+namespace AnalizaNagrań_v2
+{
+    public static class CellEditing
+    {
+        public static bool IsEdited { get; set; }
+    }
+}
