@@ -35,7 +35,9 @@ namespace AnalizaNagrav2.Tests
                 var update = new Update("2.2.1");
                 Assert.True(update.CheckForUpdate());
                 Assert.Equal("2.3.0", update.NewVersion);
-                Assert.False(new Update("2.3.0").CheckForUpdate());
+                var current = new Update("2.3.0");
+                Assert.False(current.CheckForUpdate());
+                Assert.False(current.IsUpdateAvailable);
             }
             finally
             {

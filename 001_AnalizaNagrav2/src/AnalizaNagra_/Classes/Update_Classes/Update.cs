@@ -39,7 +39,7 @@ namespace AnalizaNagrań.Classes.Update_Classes
                 {
                     conn.Open();
                     var result = cmd.ExecuteScalar().ToString();
-                    IsUpdateAvailable = true;
+                    IsUpdateAvailable = result != CurrentVersion;
                     NewVersion = result;
                     return result;
                 }
