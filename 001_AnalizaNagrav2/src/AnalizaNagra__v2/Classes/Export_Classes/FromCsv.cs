@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using static AnalizaNagrań_v2.Classes.Data_Classes.SaveFileInfo;
@@ -41,9 +43,10 @@ namespace AnalizaNagrań_v2.Classes.Export_Classes
 
                         while ((line = reader.ReadLine()) != null)
                         {
-                            // A plain comma split with no quote handling, so a field containing a
-                            // comma shifts every later index and the row fails to parse.
-                            var values = line.Split(','); //zapisujemy dane do tabeli stringów
+                            // Splits only on commas outside quotes and unquotes each field the way the
+                            // grid's CSV copy quotes it, with "" standing for one ".
+                            var values = Regex.Split(line, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)") //zapisujemy dane do tabeli stringów
+                                .Select(v => v.Length > 1 && v.StartsWith("\"") && v.EndsWith("\"") ? v.Substring(1, v.Length - 2).Replace("\"\"", "\"") : v).ToArray();
 
                             // A line whose first field is "Id" is the header; it only relabels
                             // columns 8 to 11, so the table needs at least 12 columns.
