@@ -75,11 +75,11 @@ public class Action:INotifyPropertyChanged
         set { _uwagi5 = value;OnPropertyChanged("Uwagi5"); }
     }
 
-    public Action(int id, string descripition, bool va, bool m1, bool m2, string actionEnd, string actionDuration,
+    public Action(int id, string description, bool va, bool m1, bool m2, string actionEnd, string actionDuration,
         string column1 = "", string column2 = "", string column3 = "", string column4 = "", string column5 = "")
     {
         Id = id;
-        Opis = descripition;
+        Opis = description;
         VA = va;
         M1 = m1;
         M2 = m2;

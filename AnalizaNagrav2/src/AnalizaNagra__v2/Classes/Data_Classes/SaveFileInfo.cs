@@ -69,11 +69,11 @@ namespace AnalizaNagrań_v2.Classes.Data_Classes
             AppVersion = "2.2.1";
         }
 
-        public void ChangeWindowTitle(MainWindow widnow)
+        public void ChangeWindowTitle(MainWindow window)
         {
             // Null parts join as empty text. Trim removes only outer spaces, so missing middle
             // parts leave double spaces, for example "Analiza Nagrań 2.2.1  plik.csv".
-            widnow.Title = (AppTitle + " " + AppVersion + " " + TrialText + " " + FileName + " " + SaveText).Trim();
+            window.Title = (AppTitle + " " + AppVersion + " " + TrialText + " " + FileName + " " + SaveText).Trim();
         }
 
         

@@ -6,12 +6,12 @@ namespace AnalizaNagrań_v2.Classes.Export_Classes
         {
             // An open dialog is used, so only an existing CSV can be chosen; cancelling returns
             // null.
-            System.Windows.Forms.OpenFileDialog saveFileDialog = new System.Windows.Forms.OpenFileDialog();
-            saveFileDialog.Filter = "Csv File(*.csv)| *.csv";
-            saveFileDialog.FilterIndex = 1;
-            if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
+            openFileDialog.Filter = "Csv File(*.csv)| *.csv";
+            openFileDialog.FilterIndex = 1;
+            if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                return saveFileDialog.FileName;
+                return openFileDialog.FileName;
             }
 
             return null;

@@ -37,9 +37,9 @@ namespace AnalizaNagrań_v2.Classes.Export_Classes
 
                         string line;
 
-                        bool Edited = false;
-                        bool Hidden = false;
-                        bool Focus = false;
+                        bool va = false;
+                        bool m1 = false;
+                        bool m2 = false;
 
                         while ((line = reader.ReadLine()) != null)
                         {
@@ -53,12 +53,12 @@ namespace AnalizaNagrań_v2.Classes.Export_Classes
                             if (values[0] != "Id")
                             {
 
-                                Edited = values[2] == "True" ? true : false;
-                                Hidden = values[3] == "True" ? true : false;
-                                Focus = values[4] == "True" ? true : false;
+                                va = values[2] == "True";
+                                m1 = values[3] == "True";
+                                m2 = values[4] == "True";
                                 // Needs at least 12 fields and a numeric first field; otherwise
                                 // this throws and the whole load is rolled back.
-                                Action action = new Action(Convert.ToInt32(values[0]), values[1], Edited, Hidden, Focus
+                                Action action = new Action(Convert.ToInt32(values[0]), values[1], va, m1, m2
                                                     , values[5], values[6], values[7], values[8], values[9], values[10], values[11]);
                                 // Subscribes each loaded row so later edits reach the main
                                 // window's change handler.
