@@ -26,12 +26,12 @@ namespace RecnetFileList
             recentMenu.Items.Add(new Separator());
 
             var wyczyscButton = new MenuItem() { Header = "Wyczyść" };
-            wyczyscButton.Click += RecentMenu_Click;
+            wyczyscButton.Click += WyczyscButton_Click;
 
             recentMenu.Items.Add(wyczyscButton);
         }
 
-        private void RecentMenu_Click(object sender, System.Windows.RoutedEventArgs e)
+        private void WyczyscButton_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             // The clear item's parent is the recent menu itself, so it can be rebuilt in place.
             MenuItem recentMenu = (MenuItem)(sender as MenuItem).Parent;
